@@ -14,23 +14,23 @@ namespace VelbeRo.AppicationServices
         public event Action<string> OnRawOutput
         {
             add { _appServerSystem.OnRawOutput += value; }
-            remove { _appServerSystem.OnRawOutput -= value;}
+            remove { _appServerSystem.OnRawOutput -= value; }
         }
 
         public VelbeRoAppService()
         {
-           _appServerSystem = new AppServerSystem();
+            _appServerSystem = new AppServerSystem();
         }
 
         public void Start()
-         {
+        {
             _appServerSystem.Start();
-         }
+        }
 
-         public void Stop()
-         {
-             _appServerSystem.Stop();
-         }
+        public void Stop()
+        {
+            _appServerSystem.Stop();
+        }
 
         /// <summary>
         /// Disposing only stops the server, so after an explicit Stop, Stop runs a second time.
